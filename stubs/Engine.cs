@@ -36,26 +36,29 @@ namespace UnityEngine {
             Time.deltaTime = deltaTime;
             Time.time += deltaTime;
             Time.frameCount++;
-            foreach (MonoBehaviour b in all()) {
-                bool active = b.enabled && b.gameObject.activeInHierarchy;
-                if (active && !b.wasActive) send(b, "OnEnable");
-                b.wasActive = active;
+            // One list a frame: what this frame adds starts in the next, as in the engine.
+            List<MonoBehaviour> behaviours = GameObject.all.SelectMany(o => o.components).OfType<MonoBehaviour>().ToList();
+            bool runs(MonoBehaviour b) => b.enabled && b.gameObject.activeInHierarchy;
+            IEnumerable<MonoBehaviour> running = behaviours.Where(runs);
+            foreach (MonoBehaviour b in behaviours) {
+                if (runs(b) && !b.wasActive) send(b, "OnEnable");
+                b.wasActive = runs(b);
             }
-            foreach (MonoBehaviour b in running()) {
+            foreach (MonoBehaviour b in running) {
                 if (!b.startSent) {
                     b.startSent = true;
                     send(b, "Start");
                 }
             }
             triggers();
-            foreach (MonoBehaviour b in running()) send(b, "Update");
+            foreach (MonoBehaviour b in running) send(b, "Update");
             foreach (Coroutine c in coroutines.ToList()) {
                 if (!c.owner.gameObject.activeInHierarchy) coroutines.Remove(c);
                 else if (Time.frameCount > c.frame && Time.time >= c.resumeAt) c.step();
             }
-            foreach (MonoBehaviour b in running()) send(b, "LateUpdate");
+            foreach (MonoBehaviour b in running) send(b, "LateUpdate");
             drawn.Clear();
-            foreach (MonoBehaviour b in running()) {
+            foreach (MonoBehaviour b in running) {
                 GUIUtility.rotation = 0;
                 send(b, "OnGUI");
             }
@@ -70,11 +73,6 @@ namespace UnityEngine {
         }
 
         static bool gone(GameObject o) => o.destroyed || o.transform.parent != null && gone(o.transform.parent.gameObject);
-
-        static List<MonoBehaviour> all() => GameObject.all.SelectMany(o => o.components).OfType<MonoBehaviour>().ToList();
-
-        /// <summary>Enabled components on active objects, checked again as each is reached.</summary>
-        static IEnumerable<MonoBehaviour> running() => all().Where(b => b.enabled && b.gameObject.activeInHierarchy);
 
         /// <summary>OnTriggerEnter when a collider first overlaps a trigger collider.</summary>
         static void triggers() {
