@@ -20,6 +20,13 @@ public class JobTests {
     static string use(params string[] names) => string.Concat(names.Select(n => play("go " + n, "press e", "release e")));
     static GameObject find(string name) => Engine.objects.FirstOrDefault(o => o.name == name);
     static PlayerStatus status => find("Player").GetComponent<PlayerStatus>();
+    /// <summary>The three drinks standing around and a shot at the bar: drunk 0.9.</summary>
+    static void drinkPastSevenTenths() {
+        PlayerStatus.money = 4;
+        use("Drink1", "Drink2", "Drink3", "Bartender");
+        play("click Shots");
+    }
+
     static string[] buttons => Engine.drawn.Where(d => d.button).Select(d => d.text).ToArray();
 
     [Fact]
@@ -102,9 +109,7 @@ public class JobTests {
     [Fact]
     public void DrunkTheMenuDriftsTiltsAndInsults() {
         night();
-        PlayerStatus.money = 4;
-        use("Drink1", "Drink2", "Drink3", "Bartender");
-        play("click Shots");
+        drinkPastSevenTenths();
         use("Bartender");
         Drawn before = Engine.drawn[0];
         play("wait 1");
@@ -145,9 +150,7 @@ public class JobTests {
     [Fact]
     public void IzzysLastAnswerBeatsAndLosesTwoSecondsLater() {
         night();
-        PlayerStatus.money = 4;
-        use("Drink1", "Drink2", "Drink3", "Bartender");
-        play("click Shots");
+        drinkPastSevenTenths();
         use("Izzy");
         play("click Komm");
         Assert.Contains("beat triggered", find("Izzy").GetComponent<Animator>().ToString());
