@@ -75,8 +75,8 @@ public class Barkeeper : MonoBehaviour {
             prices = new int[antworten.Length];
         }
 
-        // The drunk level is copied only here and in OnGUI, so dialogSpeed uses the value from the
-        // last drawn frame.
+        // The drunk level is copied here, in OnGUI and when the menu opens, so dialogSpeed follows
+        // the current level.
         drunkLevelPlatzhalter = PlayerStatus.drunkValue;
         int antwortenLength = 2;
         // The drunk menu shows every sober answer plus two insults appended at the end.
@@ -163,6 +163,8 @@ public class Barkeeper : MonoBehaviour {
         playerController.changeCursorLock(false);
         playerController.enabled = false;
         showDialog = true;
+        drinks.notEnoughMoney = false;
+        drunkLevelPlatzhalter = PlayerStatus.drunkValue;
         // Speed is half of ten times the drunk level, so 0.4 gives 2 pixels per frame.
         dialogSpeed = drunkLevelPlatzhalter * 10 / 2;
 
@@ -186,6 +188,18 @@ public class Barkeeper : MonoBehaviour {
                 drunkLevelPlatzhalter = PlayerStatus.drunkValue;
                 GUILayout.BeginArea(new Rect(randomX, randomY, 200, 200));
                 GUILayout.Label(gespraechsPartner);
+                // Drawn before the buttons, so a click without money shows it from the next frame on;
+                // the menu stays open until the player goes to get some.
+                if (drinks.notEnoughMoney)
+                {
+                    GUILayout.Label("Du hast kein Geld! (Idiot...)");
+                    if (GUILayout.Button("Dann hol ich mir welches"))
+                    {
+                        playerController.enabled = true;
+                        playerController.changeCursorLock(true);
+                        showDialog = false;
+                    }
+                }
                 for (int i = 0; i < antworten.Length; i++)
                 {
                     // RotateAroundPivot adds to the GUI matrix, so every later button is tilted
@@ -196,15 +210,7 @@ public class Barkeeper : MonoBehaviour {
                         // The money is taken first and notEnoughMoney is checked after, so
                         // PlayerStatus decides whether the purchase goes through.
                         drinks.LooseMoney(prices[i]);
-                        if (drinks.notEnoughMoney)
-                        {
-                            GUILayout.Label("Du hast kein Geld! (Idiot...)");
-                            if (GUILayout.Button("Dann hol ich mir welches"))
-                            {
-                                GUILayout.EndArea();
-                            }
-                        }
-                        else
+                        if (!drinks.notEnoughMoney)
                         {
                             // Button order must match these cases: 0 beer, 1 shots, 2 cocktail, 3
                             // wine, 4 nothing.
@@ -228,11 +234,11 @@ public class Barkeeper : MonoBehaviour {
                                     Debug.Log("Fehler BarkeeperSkript");
                                     break;
                             }
+                            // A paid click closes the menu and gives control back.
+                            playerController.enabled = true;
+                            playerController.changeCursorLock(true);
+                            showDialog = false;
                         }
-                        // Any click, bought or not, closes the menu and gives control back.
-                        playerController.enabled = true;
-                        playerController.changeCursorLock(true);
-                        showDialog = false;
                     }
                 }
             }
@@ -241,6 +247,16 @@ public class Barkeeper : MonoBehaviour {
                 drunkLevelPlatzhalter = PlayerStatus.drunkValue;
                 GUILayout.BeginArea(new Rect(randomX, randomY, 200, 200));
                 GUILayout.Label(gespraechsPartner);
+                if (drinks.notEnoughMoney)
+                {
+                    GUILayout.Label("Du hast kein Geld! (Idiot...)");
+                    if (GUILayout.Button("Dann hol ich mir welches"))
+                    {
+                        playerController.enabled = true;
+                        playerController.changeCursorLock(true);
+                        showDialog = false;
+                    }
+                }
                 for (int i = 0; i < antwortenDrunk.Length; i++)
                 {
                     int tmpPrice;
@@ -257,15 +273,7 @@ public class Barkeeper : MonoBehaviour {
                     if (GUILayout.Button(antwortenDrunk[i] + "(-" + tmpPrice + "$)"))
                     {
                         drinks.LooseMoney(tmpPrice);
-                        if (drinks.notEnoughMoney)
-                        {
-                            GUILayout.Label("Du hast kein Geld! (Idiot...)");
-                            if (GUILayout.Button("Dann hol ich mir welches"))
-                            {
-                                GUILayout.EndArea();
-                            }
-                        }
-                        else
+                        if (!drinks.notEnoughMoney)
                         {
                             // Indices 5 and 6 are the two insults only when there are exactly five
                             // answers; each raises hostility by 0.2, and 1.0 gets the player
@@ -299,10 +307,10 @@ public class Barkeeper : MonoBehaviour {
                                     Debug.Log("Fehler BarkeeperSkript");
                                     break;
                             }
+                            playerController.enabled = true;
+                            playerController.changeCursorLock(true);
+                            showDialog = false;
                         }
-                        playerController.enabled = true;
-                        playerController.changeCursorLock(true);
-                        showDialog = false;
                     }
                 }
             }

@@ -94,9 +94,11 @@ public class JobTests {
     public void OrderingPaysTheDrinkOrNothingWithoutMoney() {
         night();
         use("Bartender");
-        Assert.Contains("Du hast kein Geld", play("click Bier"));
+        play("click Bier");
+        Assert.Contains("Du hast kein Geld", play("wait 0.1"));
         Assert.Equal(0, PlayerStatus.drunkValue);
         Assert.Equal(0, PlayerStatus.money);
+        play("click Dann");
 
         PlayerStatus.money = 10;
         use("Bartender");
