@@ -175,6 +175,24 @@ public class Barkeeper : MonoBehaviour {
 
     }
 
+    /// <summary>
+    /// Drawn before the buttons, so a click without money shows the warning from the next frame
+    /// on; the menu stays open until the player goes to get some.
+    /// </summary>
+    void drawMoneyWarning()
+    {
+        if (drinks.notEnoughMoney)
+        {
+            GUILayout.Label("Du hast kein Geld! (Idiot...)");
+            if (GUILayout.Button("Dann hol ich mir welches"))
+            {
+                playerController.enabled = true;
+                playerController.changeCursorLock(true);
+                showDialog = false;
+            }
+        }
+    }
+
     void OnGUI()
     {
         if (showDialog)
@@ -188,18 +206,7 @@ public class Barkeeper : MonoBehaviour {
                 drunkLevelPlatzhalter = PlayerStatus.drunkValue;
                 GUILayout.BeginArea(new Rect(randomX, randomY, 200, 200));
                 GUILayout.Label(gespraechsPartner);
-                // Drawn before the buttons, so a click without money shows it from the next frame on;
-                // the menu stays open until the player goes to get some.
-                if (drinks.notEnoughMoney)
-                {
-                    GUILayout.Label("Du hast kein Geld! (Idiot...)");
-                    if (GUILayout.Button("Dann hol ich mir welches"))
-                    {
-                        playerController.enabled = true;
-                        playerController.changeCursorLock(true);
-                        showDialog = false;
-                    }
-                }
+                drawMoneyWarning();
                 for (int i = 0; i < antworten.Length; i++)
                 {
                     // RotateAroundPivot adds to the GUI matrix, so every later button is tilted
@@ -247,16 +254,7 @@ public class Barkeeper : MonoBehaviour {
                 drunkLevelPlatzhalter = PlayerStatus.drunkValue;
                 GUILayout.BeginArea(new Rect(randomX, randomY, 200, 200));
                 GUILayout.Label(gespraechsPartner);
-                if (drinks.notEnoughMoney)
-                {
-                    GUILayout.Label("Du hast kein Geld! (Idiot...)");
-                    if (GUILayout.Button("Dann hol ich mir welches"))
-                    {
-                        playerController.enabled = true;
-                        playerController.changeCursorLock(true);
-                        showDialog = false;
-                    }
-                }
+                drawMoneyWarning();
                 for (int i = 0; i < antwortenDrunk.Length; i++)
                 {
                     int tmpPrice;
