@@ -78,9 +78,9 @@ public class Barkeeper : MonoBehaviour {
         // The drunk level is copied here, in OnGUI and when the menu opens, so dialogSpeed follows
         // the current level.
         drunkLevelPlatzhalter = PlayerStatus.drunkValue;
-        int antwortenLength = 2;
+        int insultCount = 2;
         // The drunk menu shows every sober answer plus two insults appended at the end.
-        antwortenDrunk = new string[antworten.Length+antwortenLength];
+        antwortenDrunk = new string[antworten.Length+insultCount];
         for(int i = 0; i < antworten.Length; i++)
         {
             antwortenDrunk[i] = antworten[i];
